@@ -1,0 +1,56 @@
+using UnityEngine;
+
+
+public class UISimpleButton : MonoBehaviour
+{
+    public UISimpleButton()
+    {
+    }
+
+    public new Collider collider;
+
+	public UIWidget[] widgets;
+
+	public System.Action clickDelegate;
+
+	/// <summary>
+	/// Disabling turns off the collider, which blocks clicks, and dims every widget to 40% alpha.
+	/// </summary>
+	public void SetEnabled(bool isEnabled)
+	{
+        float alpha = 0.4f;
+        if (isEnabled)
+        {
+            alpha = 1f;
+        }
+        this.collider.enabled = isEnabled;
+        for (int i = 0; i < widgets.Length; i++)
+        {
+            var w = widgets[i];
+            w.alpha = alpha;
+        }
+	}
+
+	/// <summary>
+	/// Write-only. It sets alpha on all widgets but leaves the collider unchanged.
+	/// </summary>
+	public float alpha
+	{
+		set
+		{
+			for (int i = 0; i < widgets.Length; i++)
+			{
+				var w = widgets[i];
+				w.alpha = value;
+			}
+		}
+	}
+	
+	void OnClick()
+	{
+		if (clickDelegate != null)
+		{
+			clickDelegate();
+		}
+	}
+}
