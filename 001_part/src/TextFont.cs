@@ -43,6 +43,7 @@ public class TextFont : ScriptableObject {
 		this._materials  = materials;
 		_textureWidth = texWidth;
 		_textureHeight = texHeight;
+		InitDictionary();
 	}
 
 	private void InitDictionary(){
