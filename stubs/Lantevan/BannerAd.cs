@@ -22,7 +22,7 @@ namespace Lantevan.BannerAd
 		public static List<BannerAdSource> icons = new List<BannerAdSource>();
 	}
 
-	public static class FTAdGlobalSetting
+	public static partial class FTAdGlobalSetting
 	{
 		/// <summary>The ad GUI's design size.</summary>
 		public static float gameSreenWidth = 800;
@@ -69,5 +69,56 @@ namespace Lantevan.BannerAd
 		{
 			return GUI.Hit(GUI.Draw("Button", normal.name, new Rect(x, y, normal.width, normal.height)));
 		}
+	}
+}
+
+namespace Lantevan.BannerAd
+{
+	/// <summary>The ad settings that the ad server would send; the host sets them.</summary>
+	public static partial class FTAdGlobalSetting
+	{
+		public static float featureAdPer = 0.5f;
+		public static float tapjoyPer = 0.5f;
+		public static string customPayload = "";
+		public static bool isDone;
+
+		/// <summary>Set by the host: the ad server does not answer, so the loads never end.</summary>
+		public static bool offline;
+
+		public static void LoadSetting() { isDone = !offline; }
+	}
+
+	public static class FTGameAdLoader
+	{
+		public static bool isDone;
+
+		/// <summary>The promoted games are the ones the host put in FTBannerAdSource.icons.</summary>
+		public static void StartLoad(int count) { isDone = !FTAdGlobalSetting.offline; }
+	}
+
+	public static class FTPushAd
+	{
+		public static bool isEnable;
+	}
+}
+
+/// <summary>The feature ad, a full-screen promotion.</summary>
+public class GameAdShow : MonoBehaviour
+{
+	public void Show() { Console.WriteLine("ads: feature ad"); }
+}
+
+/// <summary>A small ad; the host says whether one is ready.</summary>
+public class MiniAd : MonoBehaviour
+{
+	public static MiniAd INSTANCE;
+	public bool hasAd;
+
+	void Awake() { INSTANCE = this; }
+
+	public bool Show()
+	{
+		if (hasAd) Console.WriteLine("ads: mini ad");
+		return hasAd;
 	}
 }

@@ -1,0 +1,4 @@
+public enum HelpType
+{
+	FPRANDOM = 0
+}

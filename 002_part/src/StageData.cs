@@ -1,0 +1,7 @@
+/// <summary>
+/// The data of one stage.
+/// </summary>
+public class StageData
+{
+	public LevelAglusType levelAglusType = LevelAglusType.LEVEL_NORMAL;
+}
