@@ -51,6 +51,9 @@ public abstract class HostTest
 		Engine.Frame(0.02f);
 	}
 
+	/// <summary>The Java calls made, without the lookups of the current activity.</summary>
+	protected static string[] Java() { return AndroidJavaObject.calls.Where(c => !c.EndsWith("currentActivity()")).ToArray(); }
+
 	protected static void Near(float expected, float actual) { Assert.Equal(expected, actual, 3); }
 	protected static void Near(float x, float y, Vector3 v) { Near(x, v.x); Near(y, v.y); }
 }
