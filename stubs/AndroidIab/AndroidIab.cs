@@ -86,5 +86,6 @@ public static class AndroidIab
 	{
 		owned.Clear();
 		payNext = false;
+		orders = 0;
 	}
 }
