@@ -7,7 +7,6 @@ public class MissionTests : HostTest
 {
 	readonly InGameTopbar hud;
 	readonly AbsEnemy enemy;
-	readonly Level level;
 
 	static GameObject Hidden(string name)
 	{
@@ -26,12 +25,11 @@ public class MissionTests : HostTest
 		hud.merHpBar = Add<UISlider>("mercenary");
 		hud.merBulletLabel = Add<UILabel>("bullets");
 		hud.bloodDamp = Hidden("damp");
-		level = Add<Level>("level");
 		var root = Add<InGameRoot>("root");
 		root.inGameUI = Add<InGameUI>("ui");
 		root.inGameUI.topbar = hud;
 		root.levelManager = Add<LevelManager>("levels");
-		root.levelManager.currentLevel = level;
+		root.levelManager.currentLevel = Add<Level>("level");
 		var audio = Add<GameAudioAssist>("audio");
 		audio.heroHurt = new AudioClip { name = "hurt" };
 		audio.armorHit = new AudioClip { name = "armor" };
@@ -142,13 +140,11 @@ public class MissionTests : HostTest
 		RuntimeProfile.changeBlood(-5);
 		Assert.True(hud.bloodDamp.activeSelf);
 		CInGameTutorial.isTutorial = true;
-		RuntimeProfile.changeBlood(25);
+		Assert.DoesNotContain("Mission failed", Output(() => RuntimeProfile.changeBlood(25)));
 		Near(30, RuntimeProfile.playerBlood);
-		Assert.False(level.isFailed);
 		CInGameTutorial.isTutorial = false;
 		var output = Output(() => { RuntimeProfile.changeBlood(30); RuntimeProfile.changeBlood(30); });
 		Assert.Single(output.Split('\n'), "Mission failed");
-		Assert.True(level.isFailed);
 	}
 
 	[Fact]

@@ -56,6 +56,7 @@ public class ShopTests : HostTest
 		Profile.countlyIapRecord = 0;
 		Profile.experience = 0;
 		Profile.additional_count = new int[6];
+		Profile.grenadeNum = Profile.bloodboxNum = 0;
 		CrkProfile.currentMainStageIndex = 3;
 		Buy(ShopItemType.CASH1);
 		var json = "%7B%22orderId%22%3A%221%22%2C%22productId%22%3A%22ft_sod_cash_0%22%2C%22developerPayload%22%3A%22%22%7D/unsigned\n";
@@ -63,6 +64,7 @@ public class ShopTests : HostTest
 		Assert.Equal(37500 + 10000, Profile.cash);
 		Assert.Equal(50, Profile.gold);
 		Assert.Equal(new[] { 0, 0, 0, 3, 3, 3 }, Profile.additional_count);
+		Assert.Equal(10, Profile.grenadeNum + Profile.bloodboxNum);
 		Assert.StartsWith("Thanks for your first purchase: 37500 cash", MessageBox.INSTANCE.label.text);
 		Assert.Equal(new[] { "IAP 1.99 cash_1.99", "iap_total  0-2", "iap_first  cash_1.99,1,2" }, Events());
 

@@ -7,10 +7,6 @@ public class Level : MonoBehaviour
 {
 	bool _isFailed = false;
 
-	public bool isFailed {
-		get { return _isFailed; }
-	}
-
 	/// <summary>
 	/// Ends the mission as failed. Later calls do nothing.
 	/// </summary>

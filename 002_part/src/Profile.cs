@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public static class Profile
 {
-	public const int ADDITIONAL_COUNT = 6;
+	const int ADDITIONAL_COUNT = 6;
 
 	public static int gold;
 	public static int cash;

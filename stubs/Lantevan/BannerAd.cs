@@ -22,13 +22,23 @@ namespace Lantevan.BannerAd
 		public static List<BannerAdSource> icons = new List<BannerAdSource>();
 	}
 
-	public static partial class FTAdGlobalSetting
+	/// <summary>The ad settings that the ad server would send; the host sets them.</summary>
+	public static class FTAdGlobalSetting
 	{
 		/// <summary>The ad GUI's design size.</summary>
 		public static float gameSreenWidth = 800;
 		public static float gameScreenHeight = 480;
 		public static float rateX { get { return Screen.width / gameSreenWidth; } }
 		public static float rateY { get { return Screen.height / gameScreenHeight; } }
+		public static float featureAdPer = 0.5f;
+		public static float tapjoyPer = 0.5f;
+		public static string customPayload = "";
+		public static bool isDone;
+
+		/// <summary>Set by the host: the ad server does not answer, so the loads never end.</summary>
+		public static bool offline;
+
+		public static void LoadSetting() { isDone = !offline; }
 	}
 
 	public static class BannerAnalysisUtil
@@ -69,23 +79,6 @@ namespace Lantevan.BannerAd
 		{
 			return GUI.Hit(GUI.Draw("Button", normal.name, new Rect(x, y, normal.width, normal.height)));
 		}
-	}
-}
-
-namespace Lantevan.BannerAd
-{
-	/// <summary>The ad settings that the ad server would send; the host sets them.</summary>
-	public static partial class FTAdGlobalSetting
-	{
-		public static float featureAdPer = 0.5f;
-		public static float tapjoyPer = 0.5f;
-		public static string customPayload = "";
-		public static bool isDone;
-
-		/// <summary>Set by the host: the ad server does not answer, so the loads never end.</summary>
-		public static bool offline;
-
-		public static void LoadSetting() { isDone = !offline; }
 	}
 
 	public static class FTGameAdLoader

@@ -49,7 +49,6 @@ namespace UnityEngine
 		static T As<T>(object o) { return o is T t ? t : default(T); }
 
 		public void Call(string method, params object[] args) { Invoke(method, args); }
-		public T Call<T>(string method, params object[] args) { return As<T>(Invoke(method, args)); }
 		public void CallStatic(string method, params object[] args) { Invoke(method, args); }
 		public T CallStatic<T>(string method, params object[] args) { return As<T>(Invoke(method, args)); }
 		public T GetStatic<T>(string field) { return As<T>(Invoke(field, new object[0])); }

@@ -69,10 +69,8 @@ namespace UnityEngine
 		static T Get<T>(string key, T defaultValue) { return prefs.TryGetValue(key, out var v) ? (T)v : defaultValue; }
 		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
 		public static float GetFloat(string key, float defaultValue = 0) { return Get(key, defaultValue); }
-		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
 		public static void SetInt(string key, int value) { prefs[key] = value; }
 		public static void SetFloat(string key, float value) { prefs[key] = value; }
-		public static void SetString(string key, string value) { prefs[key] = value; }
 		public static void DeleteAll() { prefs.Clear(); }
 	}
 }
