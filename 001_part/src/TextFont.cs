@@ -83,7 +83,7 @@ public class TextFont : ScriptableObject {
 	}
 
 	/// <summary>
-	/// Contains and GetSize read _dic directly and rely on OnEnable having built it.
+	/// Contains and GetSize read _dic directly and rely on OnEnable or Apply having built it.
 	/// </summary>
 	public bool Contains (char key)
 	{
