@@ -39,7 +39,7 @@ public static class Scene
 		dialog.okButton = Blank("ok", 100, 50);
 		dialog.font = new Font { name = "font" };
 		var banner = Add<BannerAdController>("BannerAdController");
-		banner.adShow = banner.gameObject.AddComponent<GameAdShow>();
+		banner.adShow = Add<GameAdShow>("GameAdShow");
 		banner.exitDialog = dialog;
 
 		Add<CrkAdStrategy>("CrkAdStrategy");
@@ -47,9 +47,8 @@ public static class Scene
 		fel.AddComponent<FelAdController>();
 		fel.AddComponent<TapjoyController>();
 		fel.AddComponent<SponsorPayController>();
-		var mini = Object("MiniAdController");
-		mini.AddComponent<MiniAdController>();
-		mini.AddComponent<MiniAd>();
+		Add<MiniAdController>("MiniAdController");
+		Add<MiniAd>("MiniAd");
 		Add<PushAdController>("PushAdController");
 		Add<KiipController>("KiipController");
 		Add<IabController>("IabController");

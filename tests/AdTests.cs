@@ -90,7 +90,7 @@ public class AdTests : HostTest
 	{
 		Scene.Build();
 		var banner = BannerAdController.INSTANCE;
-		Assert.Equal("ads: feature ad\n", Output(banner.Show));
+		Assert.Equal("ads: feature ad\n", Output(() => banner.gameObject.SendMessage("Show")));
 		Assert.Contains("ui: MessageBoxText = Are you sure to quit?", Output(banner.Exit));
 		Assert.False(banner.isExitDialogShown);
 		GameObject.Find("MessageBoxOK").SendMessage("OnClick");
@@ -103,7 +103,7 @@ public class AdTests : HostTest
 		Assert.False(banner.isExitDialogShown);
 	}
 
-	static int DayKey() { var t = DateTime.Now; return t.Year * 366 + t.Month * 31 + t.Day; }
+	static int DayKey() { var t = DateTime.Now; return t.Year * 366 + t.DayOfYear; }
 
 	[Theory]
 	[InlineData(false, 0, 0, 4)]
@@ -233,8 +233,8 @@ public class AdTests : HostTest
 	{
 		Scene.Build();
 		Assert.False(MiniAdController.INSTANCE.Show());
-		MiniAd.INSTANCE.hasAd = true;
-		Assert.True(MiniAdController.INSTANCE.Show());
+		FTBannerAdSource.icons.Add(new BannerAdSource { gameName = "Racer" });
+		Assert.Equal("ads: mini ad\n", Output(() => GameObject.Find("MiniAdController").SendMessage("Show")));
 		GameObject.Find("PushAdController").SendMessage("setUserEnableResult", "true");
 		Assert.True(FTPushAd.isEnable);
 	}

@@ -44,6 +44,15 @@ public class MeshTests : HostTest
 	}
 
 	[Fact]
+	public void RectMesh_binds_its_mesh_with_the_saved_colour()
+	{
+		var rm = Add<RectMesh>("saved");
+		var green = new Color(0, 1, 0);
+		Set(rm, "_color", green);
+		Assert.Equal(new[] { green, green, green, green }, rm.mesh.colors);
+	}
+
+	[Fact]
 	public void RectMesh_lays_out_atlas_regions_and_sets_the_rectangle_centre()
 	{
 		var rm = Add<RectMesh>("sprite");

@@ -78,6 +78,19 @@ public class ShopTests : HostTest
 	}
 
 	[Fact]
+	public void A_total_that_jumps_a_spend_range_reports_the_range_it_lands_in_once()
+	{
+		WWW.responder = url => "{\"result\":true}";
+		Profile.firstPurchasedRewarded = true;
+		Profile.totalPurchased = 0;
+		Profile.countlyIapRecord = 0;
+		Buy(ShopItemType.CASH1);
+		Buy(ShopItemType.CASH2);
+		Buy(ShopItemType.GOLD1);
+		Assert.Equal(new[] { "iap_total  0-2", "iap_total  10-20" }, Events().Where(e => e.StartsWith("iap_total")));
+	}
+
+	[Fact]
 	public void Nothing_is_bought_before_setup_when_cheating_unpaid_or_for_an_unknown_item()
 	{
 		Assert.DoesNotContain("billing", Output(() => Buy(ShopItemType.NORELOAD, false)));

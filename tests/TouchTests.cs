@@ -22,9 +22,9 @@ public class TouchTests : HostTest
 	}
 
 	/// <summary>A touch at a world point: the camera sits at the origin, 48 pixels a unit.</summary>
-	static void Touch(TouchPhase phase, float x, float y = 0)
+	static void Touch(TouchPhase phase, float x, float y = 0, int finger = 0)
 	{
-		Input.touches = new[] { new Touch { fingerId = 0, phase = phase, position = new Vector2(400 + x * 48, 240 + y * 48) } };
+		Input.touches = new[] { new Touch { fingerId = finger, phase = phase, position = new Vector2(400 + x * 48, 240 + y * 48) } };
 		Engine.Frame(0.02f);
 	}
 
@@ -53,6 +53,17 @@ public class TouchTests : HostTest
 		Assert.False(TouchManager.isClickObject(0));
 		Touch(TouchPhase.Ended, 5);
 		Assert.Equal(new[] { "front down", "back down", "back up", "front move", "front up" }, log);
+	}
+
+	[Fact]
+	public void A_new_finger_on_empty_space_dispatches_nothing_and_the_next_tap_still_hits()
+	{
+		Touchable("button", 0, 0);
+		Touch(TouchPhase.Began, 5, 0, 9);
+		Touch(TouchPhase.Ended, 5, 0, 9);
+		Touch(TouchPhase.Began, 0, 0, 6);
+		Touch(TouchPhase.Ended, 0, 0, 6);
+		Assert.Equal(new[] { "button down", "button up", "button click" }, log);
 	}
 
 	[Fact]

@@ -27,9 +27,6 @@ public class RectMesh : MonoBehaviour
 								if (hasUV) {
 										SetUV (_originalUV.x, _originalUV.y, _originalUV.width, _originalUV.height, _uvRotated);
 								}
-								var color32 = new Color32 (255, 255, 255, 255);
-				
-								_mesh.colors32 = new Color32[]{color32,color32,color32,color32};
 								// The index order fixes the winding. Both triangles share the 1-3
 								// diagonal over corners 0..3.
 								_mesh.triangles = new int[]{

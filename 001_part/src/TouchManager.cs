@@ -47,8 +47,6 @@ public static class TouchManager {
 	
 	static void DispatchDownEvent(int fingerId, Vector2 hitPoint)
 	{
-		// Throws KeyNotFoundException if no object registered this finger before the Began phase
-		// was dispatched.
 		List<TouchableObject> list = _touchableMap [fingerId];
 	
 
@@ -129,6 +127,10 @@ public static class TouchManager {
 		TouchWrapper.Update ();
 		for (int i = 0; i < Input.touchCount; i++) {
             Touch t = Input.touches[i];
+			if(!_touchableMap.ContainsKey(t.fingerId))
+			{
+				continue;
+			}
 			// Stationary and Canceled phases dispatch nothing, so a canceled touch leaves its list
 			// as it was.
 			switch(t.phase)

@@ -26,7 +26,7 @@ public class CrkAdStrategy : MonoBehaviour
 		DateTime time = DateTime.Now;
 		// A day key, not a real day count. It only ever increases with the calendar, so the
 		// difference roughly counts elapsed days.
-		int date = time.Year * 366 +time.Month * 31 + time.Day;
+		int date = time.Year * 366 + time.DayOfYear;
 		int dateSaved = PlayerPrefs.GetInt("CrkAdStrategy_Date", 0);
 		int numSaved = PlayerPrefs.GetInt("CrkAdStrategy_Show_Num", 0);
 		int dateDif = date - dateSaved;

@@ -296,20 +296,20 @@ public class IabController :MonoBehaviour {
         Profile.UpdateOthers();
 
         string range = string.Empty;
-        bool record = false;
-        if (Profile.totalPurchased <= 2.00f) {      range = "0-2";      record = (Profile.countlyIapRecord == 0); }
-        else if (Profile.totalPurchased <= 10.00f) {  range = "2-10";  record = (Profile.countlyIapRecord == 1); }
-        else if (Profile.totalPurchased <= 20.00f) {  range = "10-20"; record = (Profile.countlyIapRecord == 2); }
-        else if (Profile.totalPurchased <= 50.00f) {  range = "20-50"; record = (Profile.countlyIapRecord == 3); }
-        else if (Profile.totalPurchased <= 100.00f) { range = "50-100"; record = (Profile.countlyIapRecord == 4); }
-        else if (Profile.totalPurchased <= 200.00f) { range = "100-200"; record = (Profile.countlyIapRecord == 5); }
-        else if (Profile.totalPurchased <= 300.00f) { range = "200-300"; record = (Profile.countlyIapRecord == 6); }
-        else if (Profile.totalPurchased <= 400.00f) { range = "300-400"; record = (Profile.countlyIapRecord == 7); }
-        else if (Profile.totalPurchased <= 500.00f) { range = "400-500"; record = (Profile.countlyIapRecord == 8); }
-        else { range = "500-"; record = (Profile.countlyIapRecord == 9); }
+        int index = 0;
+        if (Profile.totalPurchased <= 2.00f) {      range = "0-2";      index = 0; }
+        else if (Profile.totalPurchased <= 10.00f) {  range = "2-10";  index = 1; }
+        else if (Profile.totalPurchased <= 20.00f) {  range = "10-20"; index = 2; }
+        else if (Profile.totalPurchased <= 50.00f) {  range = "20-50"; index = 3; }
+        else if (Profile.totalPurchased <= 100.00f) { range = "50-100"; index = 4; }
+        else if (Profile.totalPurchased <= 200.00f) { range = "100-200"; index = 5; }
+        else if (Profile.totalPurchased <= 300.00f) { range = "200-300"; index = 6; }
+        else if (Profile.totalPurchased <= 400.00f) { range = "300-400"; index = 7; }
+        else if (Profile.totalPurchased <= 500.00f) { range = "400-500"; index = 8; }
+        else { range = "500-"; index = 9; }
 
-        if (record) {
-            Profile.countlyIapRecord++;
+        if (Profile.countlyIapRecord <= index) {
+            Profile.countlyIapRecord = index + 1;
             Profile.UpdateOthers();
             Dictionary<string, string> seg = new Dictionary<string, string>();
             seg.Add("range", range);

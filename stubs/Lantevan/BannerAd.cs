@@ -101,16 +101,16 @@ public class GameAdShow : MonoBehaviour
 	public void Show() { Console.WriteLine("ads: feature ad"); }
 }
 
-/// <summary>A small ad; the host says whether one is ready.</summary>
+/// <summary>A small ad; it has one when the ad server promotes a game.</summary>
 public class MiniAd : MonoBehaviour
 {
 	public static MiniAd INSTANCE;
-	public bool hasAd;
 
 	void Awake() { INSTANCE = this; }
 
 	public bool Show()
 	{
+		bool hasAd = Lantevan.BannerAd.FTBannerAdSource.icons.Count > 0;
 		if (hasAd) Console.WriteLine("ads: mini ad");
 		return hasAd;
 	}
