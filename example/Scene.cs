@@ -30,9 +30,7 @@ public static class Scene
 		ads.AddComponent<AdSettingController>();
 		ads.AddComponent<NotificaitonController>();
 
-		var exit = new GameObject("ExitDialog");
-		exit.SetActive(false);
-		var dialog = exit.AddComponent<FTExitDialogAdLandscape>();
+		var dialog = new GameObject("ExitDialog").AddComponent<FTExitDialogAdLandscape>();
 		dialog.background = Blank("background", 1024, 512);
 		dialog.itemBackground = Blank("item", 600, 120);
 		dialog.button = Blank("download", 120, 60);

@@ -15,10 +15,8 @@ public class AdDialogTests : HostTest
 
 	static dynamic Dialog(Type type)
 	{
-		// The landscape dialog stands inactive in the scene; the portrait one hides itself on Awake.
-		var go = new GameObject("exit");
-		go.SetActive(type != typeof(FTExitDialogAdLandscape));
-		dynamic d = go.AddComponent(type);
+		// Both dialogs hide themselves on Awake.
+		dynamic d = new GameObject("exit").AddComponent(type);
 		d.background = Tex("background", 1024, 512);
 		d.itemBackground = Tex("item", 600, 120);
 		d.button = Tex("download", 120, 60);

@@ -102,9 +102,10 @@ public class MeshTests : HostTest
 		var infos = f.GetCharInfos("ab");
 		Assert.Equal(new Vector2(32, 32), infos[1].size);
 		Assert.Equal(48, TextFont.GetWidth(infos));
-		var small = default(Rect);
-		Assert.Equal("Error: key: z\n", Output(() => small = f.GetRatioFrame('z')));
-		Assert.Equal(new Rect(0, 0, 0.1f, 0.1f), small);
+		var missing = default(CharInfo);
+		Assert.Equal("Error: key: z\n", Output(() => missing = f.GetCharInfo('z')));
+		Assert.Equal(new Rect(0, 0, 0.1f, 0.1f), missing.uv);
+		Assert.Equal(Vector2.zero, missing.size);
 	}
 
 	[Theory]

@@ -70,10 +70,10 @@ public class MissionTests : HostTest
 		Assert.Equal(0, RuntimeProfile.missionEnemyKill + RuntimeProfile.coinReward);
 		Assert.True(RuntimeProfile.IsEquip(5));
 		Assert.False(RuntimeProfile.IsEquip(1));
-		// Level 3: hp 100, 120, 140 and damage 5, 6, 7; enemy type 1 has 120% hp and 110% damage.
+		// Level 3: hp 100, 120, 140 and damage 5, 6, 7; enemy type 1 has 120% hp and 110% damage; the burster does 50% damage.
 		Near(140 * 1.2f * rate, RuntimeProfile.enemyBlood[1]);
 		Near(7 * 1.1f * rate, RuntimeProfile.enemyDamage[1]);
-		Near(70, RuntimeProfile.bursterDMG);
+		Near(3.5f, RuntimeProfile.bursterDMG);
 		Near(31, RuntimeProfile.bossDMG);
 		Near(3100, RuntimeProfile.bossHp);
 	}

@@ -37,6 +37,9 @@ public class FTExitDialogAdLandscape : MonoBehaviour
 		_buttonStyle.normal.background = okButton;
 		_buttonStyle.alignment = TextAnchor.MiddleCenter;
 		_buttonStyle.fontSize = 18;
+
+		// Sets the starting visibility. An inactive object gets no OnGUI calls.
+		gameObject.SetActive (showOnAwake);
 	}
 	
 	/// <summary>

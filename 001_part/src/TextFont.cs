@@ -92,7 +92,9 @@ public class TextFont : ScriptableObject {
 
 	public Vector2 GetSize (char key)
 	{
-		var v = _dic [key];
+		// A missing character gets zero size.
+		Rect v;
+		_dic.TryGetValue (key, out v);
 		return new Vector2 (v.width, v.height);
 	}
 

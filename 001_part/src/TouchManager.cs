@@ -131,8 +131,7 @@ public static class TouchManager {
 			{
 				continue;
 			}
-			// Stationary and Canceled phases dispatch nothing, so a canceled touch leaves its list
-			// as it was.
+			// Stationary dispatches nothing. Canceled ends each press with an up but no click.
 			switch(t.phase)
 			{
 			case TouchPhase.Began:
@@ -143,6 +142,13 @@ public static class TouchManager {
 				break;
 			case TouchPhase.Ended:
 				DispatchUpEvent(t.fingerId,TouchWrapper.GetTouchPositionByIndex(i));
+				break;
+			case TouchPhase.Canceled:
+				foreach(TouchableObject o in _touchableMap[t.fingerId])
+				{
+					o.NotifyUp(_touchWrapperMap[t.fingerId]);
+				}
+				_touchableMap[t.fingerId].Clear();
 				break;
 			}
 		}

@@ -14,7 +14,7 @@ public class EnemyDMG
 	/// </summary>
 	public int[] enemyAddOn = new int[] { 100, 110, 90, 120, 150, 100, 80, 100, 120, 200, 250, 50, 300 };
 	/// <summary>
-	/// The burster's damage as a percentage of the enemies' hp.
+	/// The burster's damage as a percentage of the enemies' damage.
 	/// </summary>
 	public int bursterDamage = 50;
 }

@@ -114,7 +114,7 @@ public class RuntimeProfile
         {
             enemyDamage[i] = levelRate * dmgAdded * dmg.enemyAddOn[i] / 100f;
         }
-        bursterDMG = bloodAdded * dmg.bursterDamage/100f;
+        bursterDMG = dmgAdded * dmg.bursterDamage/100f;
 
 		BossGrowth body = BaseGameData.INSTANCE ().boss;
         // Bosses grow with the boss count, not with the stage level.
