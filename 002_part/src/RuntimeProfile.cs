@@ -90,8 +90,7 @@ public class RuntimeProfile
         }
 		EnemyBlood b = BaseGameData.INSTANCE().bloods;
         enemyBlood = new float[13];
-		int[] ddd = Constants.GetLevelInfomation();
-		var currentLevel = ddd[0];
+		var currentLevel = data[0];
 		// Start is passed as initBlood minus addedBlood, so that level 1 comes out at initBlood
 		// when addAddedInterval is greater than 1.
 		int bloodAdded = RuntimeProfile.getAutoAdd (b.initBlood - b.addedBlood, 
@@ -116,11 +115,11 @@ public class RuntimeProfile
         }
         bursterDMG = dmgAdded * dmg.bursterDamage/100f;
 
-		BossGrowth body = BaseGameData.INSTANCE ().boss;
+		BossGrowth boss = BaseGameData.INSTANCE ().boss;
         // Bosses grow with the boss count, not with the stage level.
         currentLevel = CrkProfile.BossNumber;
-		bossDMG = RuntimeProfile.getAutoAdd (body.initDmg - body.initDmgAdd, body.initDmgAdd, body.dmgAddAdd, body.dmgAddInterval, body.dmgAddMax, currentLevel, body.dmgStopLevel);
-		bossHp =  RuntimeProfile.getAutoAdd (body.initHp - body.initHpAdd, body.initHpAdd, body.hpAddAdd, body.hpAddInterval, body.hpAddMax, currentLevel, body.hpStopLevel);
+		bossDMG = RuntimeProfile.getAutoAdd (boss.initDmg - boss.initDmgAdd, boss.initDmgAdd, boss.dmgAddAdd, boss.dmgAddInterval, boss.dmgAddMax, currentLevel, boss.dmgStopLevel);
+		bossHp =  RuntimeProfile.getAutoAdd (boss.initHp - boss.initHpAdd, boss.initHpAdd, boss.hpAddAdd, boss.hpAddInterval, boss.hpAddMax, currentLevel, boss.hpStopLevel);
 	}
 
     public static bool IsEquip(int index)
@@ -212,27 +211,27 @@ public class RuntimeProfile
     }
 
     /// <summary>
-    /// The sign of aaa is ignored, so this always deals damage. Unless armor is locked, armor
+    /// The sign of damage is ignored, so this always deals damage. Unless armor is locked, armor
     /// absorbs first and only the overflow reaches playerBlood.
     /// </summary>
-    public static void changeBlood(float aaa)
+    public static void changeBlood(float damage)
     {
         if (Profile.isArmorLocked)
         {
-            playerBlood -= Mathf.Abs(aaa);
+            playerBlood -= Mathf.Abs(damage);
             GameAudioAssist.PlayHeroHurt(true);
         }
         else
         {
             GameAudioAssist.PlayHeroHurt(false);
-            if (Mathf.Abs(aaa) > Profile.armorBlood)
+            if (Mathf.Abs(damage) > Profile.armorBlood)
             {
-                playerBlood -= Mathf.Abs(aaa) - Profile.armorBlood;
+                playerBlood -= Mathf.Abs(damage) - Profile.armorBlood;
                 Profile.armorBlood = 0;
             }
             else
             {
-                Profile.armorBlood -= (int)Mathf.Abs(aaa);
+                Profile.armorBlood -= (int)Mathf.Abs(damage);
             }
         }
         if (playerBlood <= 40)
