@@ -254,15 +254,15 @@ public class TextMeshWrapper : MonoBehaviour
 		for(int j = 0;j < info.Length;j++){
 			var size = info[j].size;
 			var uv = info[j].uv;
-			var up = startPos.x;
+			var left = startPos.x;
 			var right = startPos.x+size.x;
 			var down = startPos.y-size.y;
-			var left = startPos.y;
+			var up = startPos.y;
 			
-			vertices [index + 4 * j + 0] = new Vector3 (up, down,0);
+			vertices [index + 4 * j + 0] = new Vector3 (left, down,0);
 			vertices [index + 4 * j + 1] = new Vector3 (right, down,0);
-			vertices [index + 4 * j + 2] = new Vector3 (right, left,0);
-			vertices [index + 4 * j + 3] = new Vector3 (up, left,0);
+			vertices [index + 4 * j + 2] = new Vector3 (right, up,0);
+			vertices [index + 4 * j + 3] = new Vector3 (left, up,0);
 			
 			var u1 =  uv.xMin;
 			var u2 = uv.xMax;
