@@ -101,10 +101,10 @@ public class RectMesh : MonoBehaviour
 		{
 				var width = (float)region.width;
 				var height = (float)region.height;
-				var trimLeft = (float)region.trimLeft;
-				var trimTop = (float)region.trimTop;
-				var sourceWidth = (float)region.sourceWidth;
-				var sourceHeight = (float)region.sourceHeight;
+				var trimLeft = region.trimLeft;
+				var trimTop = region.trimTop;
+				var sourceWidth = region.sourceWidth;
+				var sourceHeight = region.sourceHeight;
 				var trimmed = region.trimmed;
 		
 				this._originalSize.Set (width, height);
