@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class UISimpleButton : MonoBehaviour
 {
-    public UISimpleButton()
-    {
-    }
-
     public new Collider collider;
 
 	public UIWidget[] widgets;
@@ -26,8 +22,7 @@ public class UISimpleButton : MonoBehaviour
         this.collider.enabled = isEnabled;
         for (int i = 0; i < widgets.Length; i++)
         {
-            var w = widgets[i];
-            w.alpha = alpha;
+            widgets[i].alpha = alpha;
         }
 	}
 
@@ -40,8 +35,7 @@ public class UISimpleButton : MonoBehaviour
 		{
 			for (int i = 0; i < widgets.Length; i++)
 			{
-				var w = widgets[i];
-				w.alpha = value;
+				widgets[i].alpha = value;
 			}
 		}
 	}
