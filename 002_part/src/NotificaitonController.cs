@@ -67,13 +67,13 @@ public class NotificaitonController : MonoBehaviour {
         if (!Profile.notificationEnable) {
             return;
         }
-        if (CutOffUtil.state == 0) {
+        if (CutOffUtil.state == CutOffUtil.BEFORE) {
             int day = (CutOffUtil.startDate - DateTime.Now).Days;
             cutoffNotiManager.CallStatic("pushToAlarm", currentActivity, day + 1);
-        } else if (CutOffUtil.state == 1) {
+        } else if (CutOffUtil.state == CutOffUtil.DURING) {
             int day = 1;
             cutoffNotiManager.CallStatic("pushToAlarm", currentActivity, day);
-        } else if (CutOffUtil.state == 2) {
+        } else if (CutOffUtil.state == CutOffUtil.LASTDAY) {
             int day = 0;
             cutoffNotiManager.CallStatic("pushToAlarm", currentActivity, day);
         }
