@@ -2,18 +2,16 @@
 // drawn.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
-	/// <summary>Arrays start empty, never null. colors and colors32 are one array, as in Unity.</summary>
+	/// <summary>Arrays start empty, never null.</summary>
 	public sealed class Mesh : Object
 	{
 		public Vector3[] vertices { get; set; } = new Vector3[0];
 		public Vector2[] uv { get; set; } = new Vector2[0];
 		public Color[] colors { get; set; } = new Color[0];
 		public int[] triangles { get; set; } = new int[0];
-		public Color32[] colors32 { get { return colors.Select(c => (Color32)c).ToArray(); } set { colors = value.Select(c => (Color)c).ToArray(); } }
 		public int vertexCount { get { return vertices.Length; } }
 
 		public void Clear()
